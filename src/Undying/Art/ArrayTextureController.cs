@@ -48,12 +48,12 @@ namespace Undying.Art {
         }
 
         public static void AddAffector( Transform obj ) {
-            
+            instance.affectors.Add( obj );
         }
 
 
         public static void RemoveAffector( Transform obj ) {
-            
+            instance.affectors.Remove( obj );
         }
     }
 }
