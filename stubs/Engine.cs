@@ -71,6 +71,7 @@ namespace UnityEngine {
         public Color color { get; set; } = Color.white;
         public LightShadows shadows { get; set; }
 
+        // Every object is on the one default layer here, so the layer selects nothing.
         public static Light[] GetLights(LightType type, int layer) {
             return GameObject.ActiveComponents<Light>().Where(l => l.type == type).ToArray();
         }
