@@ -60,6 +60,7 @@ public class DistanceCameraBlending : MonoBehaviour
     private void OnTriggerEnter (Collider other) {
         if (other.tag == "player_detector") {
             Override = true;
+            currentCamera=cinemachineBrain.ActiveVirtualCamera.VirtualCameraGameObject.GetComponent<CinemachineVirtualCamera>();
             currentCameraDistance=currentCamera.GetCinemachineComponent<CinemachineFramingTransposer>().m_CameraDistance;
         }
 

@@ -6,6 +6,7 @@ public class FakePointLight : MonoBehaviour
 {
     [SerializeField]private int piority;
     private Vector3 testPosition;
+    static FakePointLight current;
     
     [ColorUsage(true, true )][Header ("光源颜色")] public Color lightColor;
     [Header ("光源半径")]public float radius;
@@ -15,17 +16,19 @@ public class FakePointLight : MonoBehaviour
     }
     void Update () {
         if(debug){
+        current=this;
         testPosition=transform.position;
         Shader.SetGlobalVector("_TestPosition",testPosition);
         Shader.SetGlobalFloat("_TestRadius",radius);
         Shader.SetGlobalColor("_TestColor",lightColor);
         }else{
          if(piority>1){
+            current=this;
             testPosition=transform.position;
             Shader.SetGlobalVector("_TestPosition",testPosition);
             Shader.SetGlobalFloat("_TestRadius",radius);
             Shader.SetGlobalColor("_TestColor",lightColor);
-        }else{
+        }else if(current==null||current==this){
             Shader.SetGlobalColor("_TestColor",Color.black);
         }
         }

@@ -121,6 +121,7 @@ public class JobTests {
         lamp.lightColor = new Color(0.5f, 1, 2);
         var player = new GameObject("Player") { tag = "player" }.AddComponent<SphereCollider>();
         var stranger = new GameObject("Crate").AddComponent<SphereCollider>();
+        new GameObject("Far lamp").AddComponent<FakePointLight>();
         PlayerLoop.Frame(0.02f);
 
         lamp.gameObject.SendMessage("OnTriggerEnter", stranger);
