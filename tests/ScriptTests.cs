@@ -1,4 +1,4 @@
-// One test a job of src/, each through the scripts as the engine stand-in runs them: a scene built in code, frames run
+// Tests of the scripts in src/, run as the engine stand-in runs them: a scene built in code, frames run
 // with PlayerLoop, physics contacts sent as messages, results read where a renderer would read them.
 using System;
 using System.Collections.Generic;
@@ -14,8 +14,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
-    public JobTests() => PlayerLoop.Reset();
+public class ScriptTests {
+    public ScriptTests() => PlayerLoop.Reset();
 
     // Adds the script with its fields set before Awake, as the engine loads serialized values.
     static T Build<T>(Action<T> inspector) where T : Component {
